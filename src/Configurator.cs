@@ -57,6 +57,53 @@ namespace TorbeVo
         }
     }
 
+    internal static class DisplayModes
+    {
+        // DEVMODEW is read as raw bytes: 220 long, dmSize at offset 68, and dmPelsWidth,
+        // dmPelsHeight and dmDisplayFrequency at 172, 176 and 184.
+        private const int DevModeSize = 220;
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode, ExactSpelling = true, SetLastError = false)]
+        private static extern bool EnumDisplaySettingsW(string? deviceName, int modeNumber, byte[] devMode);
+
+        /// <summary>
+        /// The primary display's modes within the range GameSettings.Normalize keeps, grouped by
+        /// size with their refresh rates in ascending order. The given mode is always among them,
+        /// so a machine without it still shows and keeps it.
+        /// </summary>
+        public static IReadOnlyList<DisplayResolution> Read(int width, int height, int frequency)
+        {
+            var modes = new List<(int Width, int Height, int Frequency)> { (width, height, frequency) };
+            try
+            {
+                var devMode = new byte[DevModeSize];
+                BinaryPrimitives.WriteInt16LittleEndian(devMode.AsSpan(68), DevModeSize);
+                // A null device name selects the primary display; the mode numbers run from 0
+                // until the call fails.
+                for (int mode = 0; EnumDisplaySettingsW(null, mode, devMode); mode++)
+                    modes.Add((
+                        BinaryPrimitives.ReadInt32LittleEndian(devMode.AsSpan(172)),
+                        BinaryPrimitives.ReadInt32LittleEndian(devMode.AsSpan(176)),
+                        BinaryPrimitives.ReadInt32LittleEndian(devMode.AsSpan(184))));
+            }
+            catch (DllNotFoundException)
+            {
+                // Without user32 only the given mode is listed.
+            }
+            catch (EntryPointNotFoundException)
+            {
+            }
+
+            return modes
+                .Where(x => x.Width is >= 800 and <= 7680 && x.Height is >= 600 and <= 4320 && x.Frequency is >= 30 and <= 1000)
+                .GroupBy(x => (x.Width, x.Height))
+                .OrderBy(x => x.Key.Width)
+                .ThenBy(x => x.Key.Height)
+                .Select(x => new DisplayResolution(x.Key.Width, x.Key.Height, x.Select(m => m.Frequency).Distinct().Order().ToArray()))
+                .ToList();
+        }
+    }
+
     internal static class SelfTest
     {
         /// <summary>
