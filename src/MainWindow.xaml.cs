@@ -247,8 +247,9 @@ internal sealed partial class MainWindow : Window
     private void OnApply(object sender, RoutedEventArgs e) => Apply();
 
     /// <summary>
-    /// Refused while the game runs; otherwise saves and shows the settings as saved. Returns whether
-    /// the changes reached the files.
+    /// Refused while the game runs; otherwise saves a copy of the settings, which Save normalizes,
+    /// and shows it once it is saved, so a failed save leaves the edits as they were. Returns
+    /// whether the changes reached the files.
     /// </summary>
     private bool Apply()
     {
@@ -258,9 +259,10 @@ internal sealed partial class MainWindow : Window
             ApplyTexts();
             return false;
         }
+        var saved = _settings.Clone();
         try
         {
-            _repository.Save(_settings);
+            _repository.Save(saved);
         }
         catch (Exception exception)
         {
@@ -268,6 +270,7 @@ internal sealed partial class MainWindow : Window
             ApplyTexts();
             return false;
         }
+        _settings = saved;
         _unsaved = false;
         _status = () => Localization.Get("Saved") + " " + Localization.Get("RestartHint");
         ShowSettings();
