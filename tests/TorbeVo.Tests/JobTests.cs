@@ -43,11 +43,9 @@ public sealed class JobTests
     [InlineData("missing", true)]
     public void ApplySavesTheThreeFilesAndRewritesPresetKeysOnlyWhenItMust(string edit, bool presetWritten)
     {
-        var root = NewFolder();
-        var config = Path.Combine(root, "UserData", "config");
-        Directory.CreateDirectory(config);
+        var paths = ConfigPaths.Resolve(["--client-root", NewFolder()]);
+        Directory.CreateDirectory(paths.UserConfigDirectory);
         var original = "# kept comment\r\nWIDTH\t1920\r\nHEIGHT\t1080\r\nGFX_PRESET_BASE\t2\r\nGFX_PRESET\t2\r\nJTX_FOG_QUALITY\t1\r\nUNKNOWN_KEY\tkeep-me\r\n";
-        var paths = ConfigPaths.Resolve(["--client-root", root]);
         if (edit != "missing")
             File.WriteAllText(paths.MainConfig, original);
         var repository = new SettingsRepository(paths);
