@@ -12,7 +12,16 @@ internal static class ProcessGuard
     {
         try
         {
-            return Process.GetProcessesByName("metin2client").Any(x => !x.HasExited);
+            var processes = Process.GetProcessesByName("metin2client");
+            try
+            {
+                return processes.Any(x => !x.HasExited);
+            }
+            finally
+            {
+                foreach (var process in processes)
+                    process.Dispose();
+            }
         }
         catch
         {
