@@ -26,19 +26,19 @@ internal sealed class ConfigTextFile
             return file;
         foreach (var raw in File.ReadAllLines(path))
         {
-            var t = raw.TrimStart();
+            var trimmed = raw.TrimStart();
             var split = -1;
-            for (int i = 0; i < t.Length; i++)
-                if (char.IsWhiteSpace(t[i])) { split = i; break; }
+            for (int i = 0; i < trimmed.Length; i++)
+                if (char.IsWhiteSpace(trimmed[i])) { split = i; break; }
             // Lines without a key followed by whitespace, and lines starting with # or ;, are
             // stored raw only and never match a key.
-            if (split <= 0 || t.StartsWith('#') || t.StartsWith(';'))
+            if (split <= 0 || trimmed.StartsWith('#') || trimmed.StartsWith(';'))
             {
                 file._lines.Add(new Line { Raw = raw });
                 continue;
             }
-            var key = t[..split].Trim();
-            var value = t[split..].Trim();
+            var key = trimmed[..split].Trim();
+            var value = trimmed[split..].Trim();
             file._lines.Add(new Line { Raw = raw, Key = key, Value = value });
         }
         return file;
