@@ -119,15 +119,15 @@ namespace TorbeVo
                 // Resolving to an absolute path first keeps the written files and the paths
                 // ConfigPaths resolves under the same root regardless of the working directory.
                 string absoluteRoot = Path.GetFullPath(root);
-                var userData = Path.Combine(absoluteRoot, "UserData", "config");
-                Directory.CreateDirectory(userData);
+                var userConfig = Path.Combine(absoluteRoot, "UserData", "config");
+                Directory.CreateDirectory(userConfig);
                 // Written without a BOM so the first key reads as WIDTH rather than a BOM-prefixed
                 // name.
-                File.WriteAllText(Path.Combine(userData, "metin2.cfg"),
+                File.WriteAllText(Path.Combine(userConfig, "metin2.cfg"),
                     "WIDTH\t1280\r\nHEIGHT\t720\r\nFREQUENCY\t60\r\nGFX_PRESET_BASE\t3\r\nGFX_PRESET\t3\r\nUNKNOWN_JALBERA_KEY\tkeep-me\r\n",
                     new UTF8Encoding(false));
-                File.WriteAllText(Path.Combine(userData, "renderer_backend.cfg"), "auto\r\n");
-                File.WriteAllText(Path.Combine(userData, "loca.cfg"), "1252 it\r\n");
+                File.WriteAllText(Path.Combine(userConfig, "renderer_backend.cfg"), "auto\r\n");
+                File.WriteAllText(Path.Combine(userConfig, "loca.cfg"), "1252 it\r\n");
                 var paths = ConfigPaths.Resolve(new[] { "--client-root", absoluteRoot });
                 var repository = new SettingsRepository(paths);
                 var loaded = repository.Load();
